@@ -34,7 +34,7 @@ namespace SyraZo.Class
                             break;
                         }
                         memorystream.Write(buffer, 0, size);
-                        args.Downloaded = size;
+                        args.Downloaded += size;
                         args.Total = total;
                         if (BytesDownloaded != null) BytesDownloaded(args);
                     }

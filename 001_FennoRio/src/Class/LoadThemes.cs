@@ -1,4 +1,4 @@
-using LJErrorLog;
+using SyraZo.Class;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -7,8 +7,6 @@ namespace FennoRio.Class
 {
     public static class LoadThemes
     {
-        private static readonly ErrorLog Logger = new ErrorLog();
-
         /// <summary>
         /// panel2 receives the theme's back colour and text colour; panel1 only receives the
         /// background image. An unknown tag matches no case and leaves both panels as they are.
@@ -108,7 +106,7 @@ namespace FennoRio.Class
             {
                 // A failure here is logged and swallowed, so the rest of that subtree is left with
                 // its old colours.
-                Logger.LogError(ex);
+                ErrorLog.LogErrorToText(ex);
             }
         }
     }

@@ -4,7 +4,7 @@ using System.Net;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
-using LJErrorLog;
+using SyraZo.Class;
 using FennoRio.Properties;
 using System.Management;
 
@@ -12,8 +12,6 @@ namespace FennoRio.Update
 {
   static class Info
   {
-    public static readonly ErrorLog Logger = new ErrorLog();
-
     public struct DownloadedVersionInfo
     {
       public bool Error;
@@ -104,7 +102,7 @@ namespace FennoRio.Update
       }
       catch (Exception ex)
       {
-        Logger.LogError(ex);
+        ErrorLog.LogErrorToText(ex);
       }
     }
   }
