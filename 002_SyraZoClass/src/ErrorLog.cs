@@ -83,8 +83,6 @@ namespace SyraZo.Class
             // GET CPU Name
             ManagementObjectSearcher searcher = new ManagementObjectSearcher("root\\CIMV2", "SELECT * FROM Win32_Processor");
 
-            // Create and write a new File
-            StreamWriter sw = new StreamWriter("ErrorLog.txt");
             StringBuilder newErrorLog = new StringBuilder(string.Empty);
             Version version = Assembly.GetExecutingAssembly().GetName().Version;
             string v = string.Format("V. {0}", version);
@@ -102,11 +100,18 @@ namespace SyraZo.Class
             newErrorLog.Append(System.Environment.NewLine);
 
             // One entry per Win32_Processor instance; several processors end up on the same line
-            // with no separator.
-            foreach (ManagementObject queryObj in searcher.Get())
+            // with no separator. Where the management service can't answer, the header has no
+            // processor name and the entry is still written.
+            try
             {
-                ManagementObject mObject = (ManagementObject)queryObj;
-                newErrorLog.AppendFormat("Processor Name: {0}", mObject["Name"]);
+                foreach (ManagementObject queryObj in searcher.Get())
+                {
+                    ManagementObject mObject = (ManagementObject)queryObj;
+                    newErrorLog.AppendFormat("Processor Name: {0}", mObject["Name"]);
+                }
+            }
+            catch (Exception)
+            {
             }
 
             newErrorLog.Append(System.Environment.NewLine);
@@ -115,6 +120,8 @@ namespace SyraZo.Class
             newErrorLog.AppendFormat("SystemPageSize:  {0}", Environment.SystemPageSize);
             newErrorLog.Append(System.Environment.NewLine);
             newErrorLog.AppendFormat("Version:  {0}", Environment.Version);
+            // Create and write a new File
+            StreamWriter sw = new StreamWriter("ErrorLog.txt");
             // WriteLine ends the header, so the first entry's two leading blank lines follow it.
             sw.WriteLine(newErrorLog.ToString());
             sw.Flush();

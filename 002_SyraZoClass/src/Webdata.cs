@@ -15,8 +15,8 @@ namespace SyraZo.Class
             try {
                 //Get File From Web
                 WebRequest wr = WebRequest.Create(url + file);
-                WebResponse resp = wr.GetResponse();
-                Stream strm = resp.GetResponseStream();
+                using WebResponse resp = wr.GetResponse();
+                using Stream strm = resp.GetResponseStream();
                 //Read
                 byte[] buffer = new byte[1024];
                 int total = (int)resp.ContentLength;
@@ -43,7 +43,7 @@ namespace SyraZo.Class
                 byte[] asar = memorystream.ToArray();
                 strm.Close();
                 memorystream.Close();
-                FileStream stream = new FileStream(targetFolder + file, FileMode.Create);
+                using FileStream stream = new FileStream(targetFolder + file, FileMode.Create);
 
                 stream.Write(asar, 0, asar.Length);
                 stream.Close();
