@@ -53,7 +53,7 @@ namespace FennoRio
             {
                 LJMessageBox.Show("FennoRio is up to date.", "Update", EnumMessageButton.Ok, EnumMessageIcon.Information);
             }
-            else if (LJMessageBox.Show(Info.VersionInfo.InfoUrl, "Download version " + Info.VersionInfo.LatestVersion + "?", EnumMessageButton.YesNo, EnumMessageIcon.Question) == DialogResult.Yes)
+            else if (LJMessageBox.Show(Info.VersionInfo.InfoText, "Download version " + Info.VersionInfo.LatestVersion + "?", EnumMessageButton.YesNo, EnumMessageIcon.Question) == DialogResult.Yes)
             {
                 Webdata.BytesDownloaded += ShowProgress;
                 if (Webdata.DownloadFromWeb(Info.VersionInfo.InstallerUrl, Info.VersionInfo.File, AppDomain.CurrentDomain.BaseDirectory))

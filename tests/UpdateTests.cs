@@ -50,7 +50,7 @@ namespace FennoRio.Tests
             Assert.Equal(new Version(1, 2, 3, 4), Info.VersionInfo.LatestVersion);
             Assert.Equal(FolderUrl, Info.VersionInfo.InstallerUrl);
             Assert.Equal("Setup.exe", Info.VersionInfo.File);
-            Assert.Equal("Notes of the release", Info.VersionInfo.InfoUrl);
+            Assert.Equal("Notes of the release", Info.VersionInfo.InfoText);
 
             WriteUpdateSite("Other", "1.2.3.4");
             Info.CheckVersion();

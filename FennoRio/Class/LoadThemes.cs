@@ -20,64 +20,64 @@ namespace FennoRio.Class
                     panel1.BackgroundImage = Properties.Resources.Background;
                     // This is called after BackColor is set on panel2 itself, so panel2's own
                     // ForeColor changes too, since Panel passes the type check.
-                    ResetAllControlsBackColor(panel2, Color.Black);
+                    ResetAllControlsForeColor(panel2, Color.Black);
                     break;
                 case "red":
                     panel2.BackColor = Color.FromArgb(255, 192, 192);
                     panel1.BackgroundImage = Properties.Resources.Backgroundrouge;
-                    ResetAllControlsBackColor(panel2, Color.Black);
+                    ResetAllControlsForeColor(panel2, Color.Black);
                     break;
                 case "yellow":
                     panel2.BackColor = Color.FromArgb(255, 255, 192);
                     panel1.BackgroundImage = Properties.Resources.Backgroundjaune;
-                    ResetAllControlsBackColor(panel2, Color.Black);
+                    ResetAllControlsForeColor(panel2, Color.Black);
                     break;
                 case "green":
                     panel2.BackColor = Color.FromArgb(192, 255, 192);
                     panel1.BackgroundImage = Properties.Resources.Backgroundvert;
-                    ResetAllControlsBackColor(panel2, Color.Black);
+                    ResetAllControlsForeColor(panel2, Color.Black);
                     break;
                 case "blue":
                     panel2.BackColor = Color.FromArgb(192, 255, 255);
                     panel1.BackgroundImage = Properties.Resources.Backgroundbleu;
-                    ResetAllControlsBackColor(panel2, Color.Black);
+                    ResetAllControlsForeColor(panel2, Color.Black);
                     break;
                 // The "back" themes pair darker backgrounds with text colours per case: back1 and
                 // back2 use white, the rest use black.
                 case "back1":
                     panel2.BackColor = Color.FromArgb(64, 64, 64);
                     panel1.BackgroundImage = Properties.Resources.Background1;
-                    ResetAllControlsBackColor(panel2, Color.White);
+                    ResetAllControlsForeColor(panel2, Color.White);
                     break;
                 case "back2":
                     panel2.BackColor = Color.FromArgb(0, 0, 192);
                     panel1.BackgroundImage = Properties.Resources.Background2;
-                    ResetAllControlsBackColor(panel2, Color.White);
+                    ResetAllControlsForeColor(panel2, Color.White);
                     break;
                 case "back3":
                     panel2.BackColor = Color.FromArgb(0, 192, 0);
                     panel1.BackgroundImage = Properties.Resources.Background3;
-                    ResetAllControlsBackColor(panel2, Color.Black);
+                    ResetAllControlsForeColor(panel2, Color.Black);
                     break;
                 case "back4":
                     panel2.BackColor = Color.FromArgb(192, 192, 0);
                     panel1.BackgroundImage = Properties.Resources.Background4;
-                    ResetAllControlsBackColor(panel2, Color.Black);
+                    ResetAllControlsForeColor(panel2, Color.Black);
                     break;
                 case "back5":
                     panel2.BackColor = Color.FromArgb(192, 0, 0);
                     panel1.BackgroundImage = Properties.Resources.Background5;
-                    ResetAllControlsBackColor(panel2, Color.Black);
+                    ResetAllControlsForeColor(panel2, Color.Black);
                     break;
             }
 
         }
 
         /// <summary>
-        /// Sets ForeColor, not BackColor, on labels, check boxes, panels and group boxes, then
+        /// Sets ForeColor on labels, check boxes, panels and group boxes, then
         /// walks their children. Children of any other control type are never visited.
         /// </summary>
-        private static void ResetAllControlsBackColor(Control control, Color color)
+        private static void ResetAllControlsForeColor(Control control, Color color)
         {
             try
             {
@@ -90,7 +90,7 @@ namespace FennoRio.Class
                     {
                         foreach (Control con in control.Controls)
                         {
-                            ResetAllControlsBackColor(con, color);
+                            ResetAllControlsForeColor(con, color);
                         }
                     }
                 }

@@ -18,7 +18,7 @@ namespace FennoRio.Update
       public Version LatestVersion;
       public Version CurVer;
       public string InstallerUrl;
-      public string InfoUrl;
+      public string InfoText;
       public string File;
     }
     public static DownloadedVersionInfo VersionInfo;
@@ -29,7 +29,7 @@ namespace FennoRio.Update
       // Error starts true so that any exception before parsing completes leaves it set.
       VersionInfo.Error = true;
       VersionInfo.InstallerUrl = String.Empty;
-      VersionInfo.InfoUrl = String.Empty;
+      VersionInfo.InfoText = String.Empty;
       VersionInfo.File = String.Empty;
 
       try
@@ -82,7 +82,7 @@ namespace FennoRio.Update
           }
 
           // Error is cleared before the notes download, so a failure there leaves Error false, the
-          // version fields filled and InfoUrl empty.
+          // version fields filled and InfoText empty.
           VersionInfo.Error = false;
           VersionInfo.LatestVersion = latestVersion;
           VersionInfo.InstallerUrl = installerUrl;
@@ -93,8 +93,7 @@ namespace FennoRio.Update
             Stream stream = client.OpenRead(infoUrl);
             using (StreamReader readerV = new StreamReader(stream))
             {
-              // InfoUrl receives the downloaded notes text itself, not a link.
-              VersionInfo.InfoUrl = readerV.ReadToEnd();
+              VersionInfo.InfoText = readerV.ReadToEnd();
               readerV.Close();
             }
           }

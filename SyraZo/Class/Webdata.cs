@@ -40,12 +40,12 @@ namespace SyraZo.Class
                     }
                 }
 
-                byte[] asar = memorystream.ToArray();
+                byte[] data = memorystream.ToArray();
                 strm.Close();
                 memorystream.Close();
                 using FileStream stream = new FileStream(targetFolder + file, FileMode.Create);
 
-                stream.Write(asar, 0, asar.Length);
+                stream.Write(data, 0, data.Length);
                 stream.Close();
                 return true;
             }
