@@ -95,11 +95,9 @@ namespace FennoRio.Class
                     }
                 }
 
-                if (control is LinkLabel)
+                if (control is LinkLabel linkLabel)
                 {
-                    // The is-check above guarantees this cast is never null.
-                    var control1 = control as LinkLabel;
-                    control1.LinkColor = color;
+                    linkLabel.LinkColor = color;
                 }
             }
             catch (Exception ex)

@@ -106,8 +106,7 @@ namespace SyraZo.Class
             {
                 foreach (ManagementObject queryObj in searcher.Get())
                 {
-                    ManagementObject mObject = (ManagementObject)queryObj;
-                    newErrorLog.AppendFormat("Processor Name: {0}", mObject["Name"]);
+                    newErrorLog.AppendFormat("Processor Name: {0}", queryObj["Name"]);
                 }
             }
             catch (Exception)
